@@ -182,7 +182,7 @@ public static class Scenes
     {
         GameObject poscam = Make("poscam", null, 0, 1, -3.1f);
         GameObject cam = Camera(poscam.transform, 3, 1, 0);
-        var p = Player<polet>("Bob", 0, 0, 0, 10, 4);
+        var p = Player<polet>("Bob", 0, 0, 0, 15, 4);
         p.poscam = poscam.transform;
         p.rotcam = cam.transform;
         var w = p.gameObject.AddComponent<world>();
@@ -193,14 +193,14 @@ public static class Scenes
         p.gameObject.AddComponent<dicoracii>().kamni = new[] { stone.transform };
     }
 
-    /// <summary>pregrada_easy: walls above and below a gap 4 high that holds the "score" trigger.</summary>
+    /// <summary>pregrada_easy: walls above and below a gap 5 high that holds the "score" trigger.</summary>
     static Transform Gate()
     {
         GameObject root = Make("pregrada_easy", prefabs);
         root.AddComponent<Desroycube>();
-        Solid("low", "end", root.transform, 0, -50, 0, 10, 100, 1);
-        Solid("high", "end", root.transform, 0, 54, 0, 10, 100, 1);
-        Trigger("score", "score", root.transform, 0, 2, 0, 10, 4, 1);
+        Solid("low", "end", root.transform, 0, -500, 0, 10, 1000, 1);
+        Solid("high", "end", root.transform, 0, 505, 0, 10, 1000, 1);
+        Trigger("score", "score", root.transform, 0, 2.5f, 0, 10, 5, 1);
         return root.transform;
     }
 
@@ -210,8 +210,8 @@ public static class Scenes
     {
         GameObject root = Make(name, prefabs);
         root.AddComponent<Desroycube>();
-        Solid("floor", "end", root.transform, 0, -51, 0, 10, 100, 20);
-        Solid("roof", "end", root.transform, 0, 54, 0, 10, 100, 20);
+        Solid("floor", "end", root.transform, 0, -501, 0, 10, 1000, 20);
+        Solid("roof", "end", root.transform, 0, 504, 0, 10, 1000, 20);
         Trigger("score", "score", root.transform, 0, 1.5f, 9.5f, 10, 5, 1);
         if (name == "pregrada_podem") Solid("part", "end", root.transform, 0, -2.5f, 0, 10, 2, 1).AddComponent<animation_pregradi>();
         else Solid("part", "end", root.transform, 0, 1.5f, 0, 10, 1, 1).AddComponent<Krutilka>();
@@ -220,13 +220,13 @@ public static class Scenes
 
     static void Jump()
     {
-        GameObject cam = Camera(null, 13.386f, 2.67f, 0);
+        GameObject cam = Camera(null, 13.386f, 1.27f, 0);
         // The zones follow the camera, not the player, whom the moving parts carry and whom a crash removes.
         Zone<Vkl_blizkie_objecti>(cam, -1.27f, 10);
         Zone<Vkl_dalekie_objecti>(cam, 3.73f, 20);
         Zone<Vikl_objekti>(cam, -21.27f, 22);
 
-        var j = Player<jump>("bob", 2.5f, 0.4f, 0, 9, 4, "Bob_povorot");
+        var j = Player<jump>("bob", 2.5f, -1, 0, 10, 4, "Bob_povorot");
         j.Bob_povorot = j.transform.GetChild(0);
         j.enabled = false;
         GameObject bob = j.gameObject;
@@ -234,7 +234,7 @@ public static class Scenes
         b.enabled = false;
         for (int kind = 1; kind <= 5; kind++) Set(b, "blok" + kind, Block(kind));
         bob.AddComponent<Cam_go>().cam = cam.transform;
-        Solid("start", "bn", null, 2.5f, 0.15f, 0, 1, 0.5f, 6);
+        Solid("start", "bn", null, 2.5f, -1.25f, 0, 1, 0.5f, 6);
 
         GameObject tv = Make("telik", null, 2.5f, -8, 0);
         tv.tag = "end";
@@ -303,7 +303,7 @@ public static class Scenes
             if (kind == 3) root.AddComponent<blok3_pos>();
         }
         script.enabled = false;
-        Trigger("score", "score", r, 0, 0, 0, 1, 0.8f, 6).SetActive(false);
+        Trigger("score", "score", r, 0, -0.7f, 0, 1, 0.4f, 6).SetActive(false);
         return r;
     }
 
@@ -311,7 +311,7 @@ public static class Scenes
     {
         GameObject poscam = Make("poscam", null, 8, 4, 5);
         GameObject cam = Camera(poscam.transform, 0, 0, 0);
-        var s = Player<Spider>("Bob", 0, 2, 0, 1, 2);
+        var s = Player<Spider>("Bob", 0, 4, 0, 1, 2);
         s.bob.constraints = RigidbodyConstraints.FreezeRotation;
         s.poscam = poscam.transform;
         s.rotcam = cam.transform;

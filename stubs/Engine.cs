@@ -31,6 +31,7 @@ namespace UnityEngine
             endOfFrame.Clear();
             timers.Clear();
             Physics.Reset();
+            fixedTime = 0f;
             levelToLoad = null;
             Application.loadedLevel = level;
             sceneBuilder(level);
