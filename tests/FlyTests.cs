@@ -11,16 +11,13 @@ public class FlyTests : Play
     {
         Transform bob = Scenes.player;
         var body = bob.GetComponent<Rigidbody>();
-        for (int frame = 0; frame < 60 * 30 && Text("text") != gaps.ToString(); frame++)
+        TapUntil(() => Text("text") == gaps.ToString(), () =>
         {
             Transform gap = Object.FindObjectsOfType<BoxCollider>().Where(c => c.tag == "score" && c.transform.position.z > bob.position.z - 1)
                 .OrderBy(c => c.transform.position.z).First().transform;
             float v = body.velocity.y, after = (v < 0 ? v / 2 : v) + 6;
-            Input.mouseHeld = !Input.mouseHeld && bob.position.y + after * after / 25.6f < gap.position.y + 1.2f;
-            Engine.Frame();
-        }
-        Input.mouseHeld = false;
-        Assert.Equal(gaps.ToString(), Text("text"));
+            return bob.position.y + after * after / 25.6f < gap.position.y + 1.2f;
+        });
     }
 
     [Fact]

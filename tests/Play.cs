@@ -26,6 +26,18 @@ public abstract class Play
         foreach (string c in commands) Host.Do(c);
     }
 
+    /// <summary>Taps whenever tapNow says so, one frame down and one up, until done or 30 seconds.</summary>
+    protected static void TapUntil(Func<bool> done, Func<bool> tapNow)
+    {
+        for (int frame = 0; frame < 60 * 30 && !done(); frame++)
+        {
+            Input.mouseHeld = !Input.mouseHeld && tapNow();
+            Engine.Frame();
+        }
+        Input.mouseHeld = false;
+        Assert.True(done());
+    }
+
     protected static T Find<T>() where T : Component => Object.FindObjectsOfType<T>().First();
 
     protected static GameObject Panel(string name) => Scenes.panels.First(p => p.name == name);

@@ -32,12 +32,7 @@ public class RekoshetTests : Play
         Assert.True(r.goose.velocity.z < -5.1f);
 
         float camera = r.poscam.position.y;
-        for (int frame = 0; frame < 60 * 20 && !Panel("endmenu").activeSelf; frame++)
-        {
-            Input.mouseHeld = !Input.mouseHeld && r.goose.velocity.y < 0;
-            Engine.Frame();
-        }
-        Input.mouseHeld = false;
+        TapUntil(() => Panel("endmenu").activeSelf, () => r.goose.velocity.y < 0);
         Assert.True(r.poscam.position.y > camera + 5);
         BoxCollider[] scored = Object.FindObjectsOfType<BoxCollider>().Where(b => b.tag == "score" && !b.enabled).ToArray();
         Assert.NotEmpty(scored);

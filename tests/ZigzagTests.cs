@@ -5,20 +5,6 @@ using Object = UnityEngine.Object;
 
 public class ZigzagTests : Play
 {
-    /// <summary>Taps where the floor ends ahead of the runner, until the score reads that much.</summary>
-    static void RunTo(int score)
-    {
-        Transform runner = Scenes.player;
-        for (int frame = 0; frame < 60 * 30 && Text("text") != score.ToString(); frame++)
-        {
-            Vector3 ahead = runner.position + runner.rotation * new Vector3(-0.6f, 0.5f, 0);
-            Input.mouseHeld = !Input.mouseHeld && !Physics.Raycast(ahead, Vector3.down, 1);
-            Engine.Frame();
-        }
-        Input.mouseHeld = false;
-        Assert.Equal(score.ToString(), Text("text"));
-    }
-
     [Fact]
     public void RunsTheZigzagScoresAndFallsOff()
     {
@@ -41,7 +27,9 @@ public class ZigzagTests : Play
         Assert.Equal(0, Scenes.player.position.x);
         Assert.Equal(5.5f * 0.5f, Scenes.player.position.z, 0.1f);
         Assert.Equal(Scenes.player.position.z - 1.23f, Find<GoZigzag>().cam.position.z, 1);
-        RunTo(3);
+        // Taps where the floor ends ahead of the runner.
+        Transform runner = Scenes.player;
+        TapUntil(() => Text("text") == "3", () => !Physics.Raycast(runner.position + runner.rotation * new Vector3(-0.6f, 0.5f, 0), Vector3.down, 1));
         Do("wait 2");
         Assert.True(Panel("endmenu").activeSelf);
         Assert.Equal("3", Text("text_score_end"));
