@@ -144,6 +144,10 @@ public static class Scenes
         return script;
     }
 
+    /// <summary>The next few of these ahead of the player, nearest first, as the player would see them.</summary>
+    static string Ahead(Func<Transform, bool> ahead, Func<Transform, float> nearest, Func<Transform, string> say) => player == null ? "" :
+        "ahead: " + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Transform>().Where(ahead).OrderBy(nearest).Take(3).Select(say));
+
     static void Menu()
     {
         GameObject cam = Make("Main Camera", null, 0, 3, -10);
@@ -191,6 +195,8 @@ public static class Scenes
         GameObject stone = Make("kamen", prefabs);
         stone.AddComponent<udalenie>();
         p.gameObject.AddComponent<dicoracii>().kamni = new[] { stone.transform };
+        detail = () => Ahead(t => t.tag == "score" && t.position.z > player.position.z, t => t.position.z,
+            t => $"gap at z {t.position.z} from y {t.position.y - t.GetComponent<BoxCollider>().size.y / 2:0.00} to {t.position.y + t.GetComponent<BoxCollider>().size.y / 2:0.00}");
     }
 
     /// <summary>pregrada_easy: walls above and below a gap 5 high that holds the "score" trigger.</summary>
@@ -255,7 +261,9 @@ public static class Scenes
         start.telikk = tv.transform;
         start.nachalnoe_menu = j.startmenu;
         j.menu.transform.parent.gameObject.AddComponent<Back_to_menu>();
-        detail = () => $"telik: y {tv.transform.position.y:0.00}, blocks {Enumerable.Range(0, 329).Count(i => GameObject.Find(i.ToString()) != null)}";
+        detail = () => $"telik: y {tv.transform.position.y:0.00}, blocks {Enumerable.Range(0, 329).Count(i => GameObject.Find(i.ToString()) != null)}\n" +
+            Ahead(t => int.TryParse(t.name, out _) && t.position.y > player.position.y - 0.5f, t => t.position.y,
+                t => $"block {t.name} ({t.tag}) at y {t.position.y}, its part at z {t.GetChild(0).position.z:0.00}");
     }
 
     static void Zone<T>(GameObject cam, float y, float height) where T : MonoBehaviour, new()
@@ -364,6 +372,8 @@ public static class Scenes
         GameObject cam = Camera(null, 4.91f, 6.7f, -1.23f);
         var g = Player<GoZigzag>("Bob", 0, 0.5f, 0, 1, 4);
         g.cam = cam.transform;
+        detail = () => Ahead(t => t.name.StartsWith("cube") && t.parent == null && t.position.z > player.position.z - 0.5f, t => t.position.z,
+            t => $"tile at x {t.position.x} z {t.position.z}");
         Box(Make("start_floor", null, 0, 0, 2), 1, 1, 5);
         Box(Make("start_floor", null, -1.5f, 0, 4), 4, 1, 1);
         // The step that World_zigzag gives each tile: the next tile lies x - dx, z + dz from it.
