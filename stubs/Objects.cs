@@ -21,7 +21,6 @@ namespace UnityEngine
             return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => base.GetHashCode();
 
@@ -63,7 +62,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
         public string tag = "Untagged";
-        public GameObject gameObject => this;
 
         /// <summary>With typeof(RectTransform) among the types, the object's transform is a RectTransform.</summary>
         public GameObject(string name, params Type[] components)
@@ -184,7 +182,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         /// <summary>Moves along the object's own axes.</summary>

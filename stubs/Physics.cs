@@ -65,7 +65,6 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        public float distance;
     }
 
     public static class Physics
@@ -159,7 +158,7 @@ namespace UnityEngine
                 }
                 if (inside || near > far || near > best) continue;
                 best = near;
-                hitInfo = new RaycastHit { point = origin + d * near, collider = c, distance = near };
+                hitInfo = new RaycastHit { point = origin + d * near, collider = c };
             }
             return hitInfo.collider != null;
         }
