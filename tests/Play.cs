@@ -16,6 +16,7 @@ public abstract class Play
         Environment.SetEnvironmentVariable("PLAYERPREFS", Path.Combine(Path.GetTempPath(), "tests-playerprefs.txt"));
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
+        Physics.gravity = new Vector3(0, -9.81f, 0); // as the menu leaves it
         UnityEngine.Random.InitState(7);
         Input.horizontal = 0;
         Input.acceleration = Vector3.zero;
