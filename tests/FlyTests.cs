@@ -34,6 +34,10 @@ public class FlyTests : Play
         Assert.Equal(3.5f, bob.position.z, 0.2f);
         Assert.True(bob.position.y > 1);
         Assert.Equal(bob.position.z - 3.1f, Find<polet>().poscam.position.z, 0.2f);
+        Do("wait 0.5");
+        float falling = Find<polet>().goose.velocity.y;
+        Do("tap");
+        Assert.InRange(Find<polet>().goose.velocity.y, falling / 2 + 6 - 0.7f, falling / 2 + 6);
         FlyThrough(2);
         Do("wait 6");
         Assert.True(Panel("endmenu").activeSelf);
