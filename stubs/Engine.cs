@@ -39,12 +39,10 @@ namespace UnityEngine
 
         internal static void RequestLoad(int level) => levelToLoad = level;
 
-        static IEnumerable<MonoBehaviour> Running() =>
-            Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.enabled);
-
+        /// <summary>Sends the message to each enabled behaviour of an active object, Start first where due.</summary>
         static void Run(string message)
         {
-            foreach (MonoBehaviour b in Running())
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
             {
                 if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) continue;
                 if (!b.started) { b.started = true; b.Send("Start"); }

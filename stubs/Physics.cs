@@ -31,12 +31,12 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => this.force = this.force + force;
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
 
-        internal virtual (Vector3 min, Vector3 max) Bounds => (transform.position, transform.position);
+        internal abstract (Vector3 min, Vector3 max) Bounds { get; }
 
         internal bool Live => enabled && !destroyed && gameObject.activeInHierarchy;
     }
