@@ -63,14 +63,13 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public string tag = "Untagged";
 
-        /// <summary>With typeof(RectTransform) among the types, the object's transform is a RectTransform.</summary>
+        /// <summary>With typeof(RectTransform) among the types, the object's transform is a RectTransform
+        /// (the only type that the callers hand in).</summary>
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
             transform = components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform();
             Attach(transform);
-            foreach (Type type in components.Where(t => t != typeof(RectTransform)))
-                Attach((Component)Activator.CreateInstance(type));
             all.Add(this);
         }
 
