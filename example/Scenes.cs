@@ -293,8 +293,9 @@ public static class Scenes
         else if (kind == 2)
         {
             script = root.AddComponent<rabota_bloka_2>();
+            // Each plank turns on its edge in the middle, so that it swings down like a trapdoor.
             foreach (float z in new[] { -1.5f, 1.5f })
-                Solid("pov", "blok", Make(z < 0 ? "leviy" : "praviy", r, 0, 0, z, false).transform, 0, -0.25f, 0, 1, 0.5f, 3);
+                Solid("plank", "blok", Make("pov", Make(z < 0 ? "leviy" : "praviy", r, 0, 0, z, false).transform, 0, 0, -z).transform, 0, -0.25f, z, 1, 0.5f, 3);
         }
         else if (kind == 5)
         {

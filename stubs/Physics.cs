@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's physics (not the engine itself), kept plain:
-// - colliders are boxes aligned with the world's axes: a box's rotation and its parents' are left out;
+// - colliders are boxes; a turned box counts as the world-aligned box that holds it;
 // - a body is moved by gravity, its velocity and the forces of the last frame, then pushed out of
 //   any solid box that it entered, along the shortest way, its speed into that box ended; only the
 //   colliders on the body's own object belong to it, and nothing pushes back or turns it;
@@ -36,7 +36,7 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        internal abstract (Vector3 min, Vector3 max) Bounds { get; }
+        public abstract Bounds bounds { get; }
 
         internal bool Live => enabled && !destroyed && gameObject.activeInHierarchy;
     }
@@ -46,14 +46,27 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
 
-        internal override (Vector3 min, Vector3 max) Bounds
+        /// <summary>The world-aligned box that holds this box as its transform places and turns it.</summary>
+        public override Bounds bounds
         {
             get
             {
-                Vector3 c = transform.position + center;
-                return (c - size / 2, c + size / 2);
+                Quaternion r = transform.rotation;
+                Vector3 c = transform.position + r * center;
+                Vector3 Turned(float x, float y, float z)
+                {
+                    Vector3 v = r * new Vector3(x, y, z);
+                    return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
+                }
+                Vector3 half = Turned(size.x / 2, 0, 0) + Turned(0, size.y / 2, 0) + Turned(0, 0, size.z / 2);
+                return new Bounds { min = c - half, max = c + half };
             }
         }
+    }
+
+    public struct Bounds
+    {
+        public Vector3 min, max;
     }
 
     public class Collision
@@ -83,7 +96,7 @@ namespace UnityEngine
             return v;
         }
 
-        static bool Overlap((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
+        static bool Overlap(Bounds a, Bounds b) =>
             Enumerable.Range(0, 3).All(i => Get(a.min, i) < Get(b.max, i) && Get(b.min, i) < Get(a.max, i));
 
         internal static void Step(float dt)
@@ -103,7 +116,7 @@ namespace UnityEngine
             foreach (Rigidbody body in bodies)
                 foreach (Collider own in body.gameObject.components.OfType<Collider>().Where(c => c.Live))
                     foreach (Collider other in colliders.Where(c => c.gameObject != body.gameObject && (c.isTrigger || own.isTrigger)))
-                        if (other.Live && Overlap(own.Bounds, other.Bounds) && !now.Contains((other, own)))
+                        if (other.Live && Overlap(own.bounds, other.bounds) && !now.Contains((other, own)))
                             now.Add((own, other));
             foreach (var pair in now)
                 Tell(pair, touching.Contains(pair) || touching.Contains((pair.Item2, pair.Item1)) ? "OnTriggerStay" : "OnTriggerEnter");
@@ -120,7 +133,7 @@ namespace UnityEngine
 
         static void PushOut(Rigidbody body, Collider own, Collider other)
         {
-            var (a, b) = (own.Bounds, other.Bounds);
+            var (a, b) = (own.bounds, other.bounds);
             if (!other.Live || !Overlap(a, b)) return;
             int axis = 0;
             float shift = float.MaxValue;
@@ -144,12 +157,12 @@ namespace UnityEngine
             float best = maxDistance;
             foreach (Collider c in Object.FindObjectsOfType<Collider>().Where(c => c.Live))
             {
-                var (min, max) = c.Bounds;
+                Bounds box = c.bounds;
                 float near = 0f, far = maxDistance;
                 bool inside = true;
                 for (int i = 0; i < 3 && near <= far; i++)
                 {
-                    float o = Get(origin, i), dir = Get(d, i), lo = Get(min, i), hi = Get(max, i);
+                    float o = Get(origin, i), dir = Get(d, i), lo = Get(box.min, i), hi = Get(box.max, i);
                     inside &= o >= lo && o <= hi;
                     if (dir == 0f) { if (o < lo || o > hi) near = far + 1; continue; }
                     float t1 = (lo - o) / dir, t2 = (hi - o) / dir;

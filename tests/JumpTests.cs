@@ -125,6 +125,19 @@ public class JumpTests : Play
     }
 
     [Fact]
+    public void AB2BlockHoldsThePlayerUntilItsPlanksHaveTurned()
+    {
+        Start();
+        Transform b = Enumerable.Range(6, 30).Select(Block).First(x => x.tag == "b2");
+        Steer(-2.2f);
+        Find<jump>().bob.position = new Vector3(2.5f, b.position.y + 0.05f, Scenes.player.position.z);
+        Do("wait 0.5");
+        Assert.Equal(b.position.y, Scenes.player.position.y, 2);
+        Do("wait 4");
+        Assert.True(Scenes.player.position.y < b.position.y - 2);
+    }
+
+    [Fact]
     public void TheCannonFiresAtMostOnceASecondAndKnocksTheBlockDown()
     {
         Start();
