@@ -195,8 +195,11 @@ public static class Scenes
         GameObject stone = Make("kamen", prefabs);
         stone.AddComponent<udalenie>();
         p.gameObject.AddComponent<dicoracii>().kamni = new[] { stone.transform };
-        detail = () => Ahead(t => t.tag == "score" && t.position.z > player.position.z, t => t.position.z,
-            t => $"gap at z {t.position.z} from y {t.position.y - t.GetComponent<BoxCollider>().size.y / 2:0.00} to {t.position.y + t.GetComponent<BoxCollider>().size.y / 2:0.00}");
+        detail = () => Ahead(t => (t.tag == "score" || t.name == "part") && t.position.z > player.position.z, t => t.position.z, t =>
+        {
+            Bounds fills = t.GetComponent<BoxCollider>().bounds;
+            return $"{(t.name == "part" ? "part" : "gap")} at z {t.position.z} from y {fills.min.y:0.00} to {fills.max.y:0.00}";
+        });
     }
 
     /// <summary>pregrada_easy: walls above and below a gap 5 high that holds the "score" trigger.</summary>
@@ -219,7 +222,7 @@ public static class Scenes
         Solid("floor", "end", root.transform, 0, -501, 0, 10, 1000, 20);
         Solid("roof", "end", root.transform, 0, 504, 0, 10, 1000, 20);
         Trigger("score", "score", root.transform, 0, 1.5f, 9.5f, 10, 5, 1);
-        if (name == "pregrada_podem") Solid("part", "end", root.transform, 0, -2.5f, 0, 10, 2, 1).AddComponent<animation_pregradi>();
+        if (name == "pregrada_podem") Solid("part", "end", root.transform, 0, -2.5f, 0, 10, 1, 1).AddComponent<animation_pregradi>();
         else Solid("part", "end", root.transform, 0, 1.5f, 0, 10, 1, 1).AddComponent<Krutilka>();
         return root.transform;
     }
