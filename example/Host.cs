@@ -35,6 +35,8 @@ public static class Host
             case "wait": Run(Number(w[1])); break;
             case "tap": Input.mouseHeld = true; Engine.Frame(); Input.mouseHeld = false; Engine.Frame(); break;
             case "hold": Input.mouseHeld = true; Run(Number(w[1])); Input.mouseHeld = false; Engine.Frame(); break;
+            case "press": Input.mouseHeld = true; break;
+            case "release": Input.mouseHeld = false; break;
             case "key": Input.key = Enum.Parse<KeyCode>(w[1]); Engine.Frame(); break;
             case "axis": Input.horizontal = Number(w[1]); break;
             case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); break;
