@@ -231,7 +231,8 @@ public static class Scenes
     {
         GameObject cam = Camera(null, 13.386f, 1.27f, 0);
         // The zones follow the camera, not the player, whom the moving parts carry and whom a crash removes.
-        Zone<Vkl_blizkie_objecti>(cam, -1.27f, 10);
+        // The near zone reaches only the next block, so that a b2 block opens while the player waits below it.
+        Zone<Vkl_blizkie_objecti>(cam, -1.27f, 6);
         Zone<Vkl_dalekie_objecti>(cam, 3.73f, 20);
         Zone<Vikl_objekti>(cam, -21.27f, 22);
 
