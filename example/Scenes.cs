@@ -297,9 +297,10 @@ public static class Scenes
         else if (kind == 2)
         {
             script = root.AddComponent<rabota_bloka_2>();
-            // Each plank turns on its edge in the middle, so that it swings down like a trapdoor.
-            foreach (float z in new[] { -1.5f, 1.5f })
-                Solid("plank", "blok", Make("pov", Make(z < 0 ? "leviy" : "praviy", r, 0, 0, z, false).transform, 0, 0, -z).transform, 0, -0.25f, z, 1, 0.5f, 3);
+            // Each plank is 2 long and turns on its edge in the middle, so that it swings down like a
+            // trapdoor and hangs 2 below, clear of a player who stands on the block under it.
+            foreach (float s in new[] { -1f, 1f })
+                Solid("plank", "blok", Make("pov", Make(s < 0 ? "leviy" : "praviy", r, 0, 0, 1.5f * s, false).transform, 0, 0, -1.5f * s).transform, 0, -0.25f, s, 1, 0.5f, 2);
         }
         else if (kind == 5)
         {

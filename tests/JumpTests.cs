@@ -138,6 +138,18 @@ public class JumpTests : Play
     }
 
     [Fact]
+    public void APlayerBelowAB2KeepsItsBlockWhileThePlanksSwingDown()
+    {
+        Start();
+        Transform below = Enumerable.Range(5, 300).Select(Block)
+            .First(x => x.tag == "b5" && x.GetChild(0).position.z is -2 or -1 && Block(int.Parse(x.name) + 1).tag == "b2");
+        Steer(-1.6f);
+        Find<jump>().bob.position = new Vector3(2.5f, below.position.y + 0.05f, Scenes.player.position.z);
+        Do("wait 5");
+        Assert.Equal(below.position.y, Scenes.player.position.y, 1);
+    }
+
+    [Fact]
     public void TheCannonFiresAtMostOnceASecondAndKnocksTheBlockDown()
     {
         Start();
