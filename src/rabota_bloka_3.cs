@@ -34,6 +34,11 @@ public class rabota_bloka_3 : MonoBehaviour
         {
             ojidanie -= Time.deltaTime;
         }
+        // The part stays where it is until its delay has run out.
+        if (ojidanie >= 0)
+        {
+            return;
+        }
         
         //жизнь
         if (levo)

@@ -35,6 +35,11 @@ public class rabota_bloka_4 : MonoBehaviour
         {
             ojidanie -= Time.deltaTime;
         }       
+        // The part stays where it is until its delay has run out.
+        if (ojidanie >= 0)
+        {
+            return;
+        }
         
         //жизнь
         if (levo)

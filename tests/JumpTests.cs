@@ -119,7 +119,9 @@ public class JumpTests : Play
         Do("wait 0.5");
         Assert.Equal("zahvat", Scenes.player.parent.name);
         float offset = part.position.z - Scenes.player.position.z, z = part.position.z;
-        Do("wait 0.5");
+        Do("wait 2");
+        Assert.Equal(z, part.position.z); // it waits out its delay of 4 or 5 seconds
+        Do("wait 3");
         Assert.NotEqual(z, part.position.z);
         Assert.Equal(offset, part.position.z - Scenes.player.position.z, 3);
     }
