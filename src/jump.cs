@@ -202,6 +202,8 @@ public class jump : MonoBehaviour {
 		{
 			transform.parent = null;
 			transf = false;
+			// Steering goes on from where the platform left the hero.
+			zeddd = transform.position.z;
 		}
 	}
 	

@@ -124,6 +124,11 @@ public class JumpTests : Play
         Do("wait 3");
         Assert.NotEqual(z, part.position.z);
         Assert.Equal(offset, part.position.z - Scenes.player.position.z, 3);
+        // Jumping off with no steering, the player keeps the z where the part left it.
+        z = Scenes.player.position.z;
+        Do("tap", "wait 0.5");
+        Assert.Null(Scenes.player.parent);
+        Assert.Equal(z, Scenes.player.position.z, 0.15f);
     }
 
     [Fact]
