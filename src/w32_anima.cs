@@ -16,25 +16,25 @@ public class w32_anima : MonoBehaviour
     void Update()
     {
         tim += Time.deltaTime;
-        // Only the first matching branch runs, but an animator once enabled stays on, so all five
-        // end up running.
+        // Each window is checked on its own, so a long frame that jumps past one still enables its
+        // animator, and an animator once enabled stays on.
         if (tim > 0.5f)
         {
             transform.GetChild(5).GetComponent<Animator>().enabled = true;
         }
-        else if (tim > 0.4f)
+        if (tim > 0.4f)
         {
             transform.GetChild(4).GetComponent<Animator>().enabled = true;
         }
-        else if (tim > 0.3f)
+        if (tim > 0.3f)
         {
             transform.GetChild(3).GetComponent<Animator>().enabled = true;
         }
-        else if (tim > 0.2f)
+        if (tim > 0.2f)
         {
             transform.GetChild(2).GetComponent<Animator>().enabled = true;
         }
-        else if (tim > 0.1f)
+        if (tim > 0.1f)
         {
             transform.GetChild(1).GetComponent<Animator>().enabled = true;
         }

@@ -85,6 +85,12 @@ public class SpiderTests : Play
         Assert.Equal(new[] { "start", "start", "easy", "easy", "easy", "easy", "easy" }, kinds.Take(7));
         Assert.All(kinds.Skip(7).Take(5), k => Assert.Contains(k, new[] { "easy", "medium" }));
         Assert.Contains("high", kinds.Skip(12));
+        // Hitches of a quarter second, past the spikes' windows, still start every spike.
+        w32_anima[] spikes = Object.FindObjectsOfType<w32_anima>();
+        Do("tap");
+        Engine.Frame(0.25f);
+        Engine.Frame(0.25f);
+        Assert.All(spikes, w => Assert.All(Enumerable.Range(1, 5), i => Assert.True(w.transform.GetChild(i).GetComponent<Animator>().enabled)));
     }
 
     [Fact]
