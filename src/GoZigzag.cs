@@ -64,8 +64,8 @@ public class GoZigzag : MonoBehaviour
         transform.Translate(-speed*Time.deltaTime,0 , 0);
         cam.position = Vector3.MoveTowards(cam.position, new Vector3(transform.position.x+4.91f,6.7f,transform.position.z-1.23f), speed-1 * Time.deltaTime);
         // The first tap starts the game. Every tap, including that first one, also turns the
-        // runner.
-        if (Input.GetMouseButtonDown(0))
+        // runner; a tap on the pause menu's buttons does not.
+        if (Input.GetMouseButtonDown(0) && !menu.activeSelf)
         {
             audsourse.PlayOneShot(zvukklika);
             if (startt)

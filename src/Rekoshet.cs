@@ -93,7 +93,8 @@ public class Rekoshet : MonoBehaviour
             }
         }
         OtskokAnim();
-        if (Input.GetMouseButtonDown(0))   ///Прыжок
+        // A tap on the pause menu's buttons is no jump.
+        if (Input.GetMouseButtonDown(0) && !menu.activeSelf)   ///Прыжок
         {
             if (startt)
             {

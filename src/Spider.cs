@@ -100,8 +100,9 @@ public class Spider : MonoBehaviour
                 }
             }
         }
-        // After a hazard is hit, konece stays true, and all input and movement here stop.
-        if (!konece)
+        // After a hazard is hit, konece stays true, and all input and movement here stop. While the
+        // pause menu is up, a touch is on its buttons and is not read here either.
+        if (!konece && !menu.activeSelf)
         {
             transform.eulerAngles = new Vector3(0, 90, 0);//чтобы голова паука была всегда в одном и том же положении
 

@@ -126,7 +126,8 @@ public class jump : MonoBehaviour {
 			
 			prijki.SetFloat("speed",-Input.GetAxis("Horizontal") - hodibaspeed);
 		}
-		if (Input.GetMouseButtonDown(0))
+		// A tap on the pause menu's buttons is no jump.
+		if (Input.GetMouseButtonDown(0) && !menu.activeSelf)
 				if (Physics.Raycast(new Vector3(transform.position.x, transform.position.y+0.1f, transform.position.z+0.23f), Vector3.down, 0.2f) || Physics.Raycast(new Vector3(transform.position.x, transform.position.y+0.1f, transform.position.z-0.23f), Vector3.down, 0.2f))
 				{
 						audsourse.PlayOneShot(zvukprijka);

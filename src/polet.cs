@@ -97,7 +97,8 @@ public class polet : MonoBehaviour {
 		
 		
 		Zanovo();
-		if(Input.GetMouseButtonDown(0)){
+		// A tap on the pause menu's buttons is no lift.
+		if(Input.GetMouseButtonDown(0) && !menu.activeSelf){
 			if(startt){
 				startt = false;
 				Time.timeScale = 1;

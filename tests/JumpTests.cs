@@ -226,6 +226,10 @@ public class JumpTests : Play
         Assert.Equal(0, Time.timeScale);
         Assert.True(Panel("menu").activeSelf);
         Assert.Equal("6", Text("text_score_pause_best"));
+        float y = Scenes.player.position.y;
+        Do("tap", "click knopki.pauseDel", "wait 0.3");
+        Assert.Equal(y, Scenes.player.position.y, 2); // the touch that pressed the button was no jump
+        Do("key Escape");
         Transform block = Block(3);
         Do("click Back_to_menu.ReturnToMenu");
         Assert.Equal(1, Time.timeScale);

@@ -30,6 +30,10 @@ public class RekoshetTests : Play
         Assert.Equal(-0.85f * 6, r.goose.velocity.z, 1);
         Do("tap", "wait 0.05");
         Assert.True(r.goose.velocity.z < -5.1f);
+        Do("key Escape");
+        float rising = r.goose.velocity.y;
+        Do("tap", "click knopki.pauseDel", "wait 0.05"); // the touch on the button is no jump
+        Assert.True(r.goose.velocity.y < rising);
 
         float camera = r.poscam.position.y;
         TapUntil(() => Panel("endmenu").activeSelf, () => r.goose.velocity.y < 0);

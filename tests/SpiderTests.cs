@@ -111,5 +111,8 @@ public class SpiderTests : Play
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("3", Text("text_score_pause_best"));
         Assert.Equal("0", Text("text_score_pause"));
+        Vector3 velocity = s.bob.velocity;
+        Do("tap"); // on the pause menu's buttons: no web
+        Assert.Equal(velocity, s.bob.velocity);
     }
 }

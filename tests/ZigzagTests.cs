@@ -49,8 +49,10 @@ public class ZigzagTests : Play
         Vector3 paused = Scenes.player.position;
         Do("wait 0.5");
         Assert.Equal(paused, Scenes.player.position);
-        Do("click knopki.pauseDel", "wait 0.2");
+        // The touch that presses the button does not turn the runner.
+        Do("tap", "click knopki.pauseDel", "wait 0.2");
         Assert.False(Panel("menu").activeSelf);
+        Assert.Equal(90, Scenes.player.eulerAngles.y, 1);
         Assert.True(Scenes.player.position.z > paused.z + 1);
     }
 }
