@@ -159,8 +159,8 @@ public class Rekoshet : MonoBehaviour
             
         }
 
-        // This can fire again from other "end" triggers, but vzriv makes sure the sound, ad and
-        // menu only happen once.
+        // This can fire again from other "end" triggers, but vzriv makes sure the save, sound, ad
+        // and menu only happen once.
         if (other.tag == "end")
         {
             vpered = false;
@@ -168,10 +168,9 @@ public class Rekoshet : MonoBehaviour
 
             text_score_end.text = scorint.ToString();
 
-            Saveve();
-
             if (vzriv == true)   ///Конец игры
             {
+                Saveve();
                 audsourse.PlayOneShot(zvukvzriva);
                 vzriv = false;
                 // Range(0, 3) returns 0 to 2 for ints, so the ad roll succeeds about one time in

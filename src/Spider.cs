@@ -254,11 +254,11 @@ public class Spider : MonoBehaviour
             bobanim.SetTrigger("end");
 
             text_score_end.text = scorint.ToString();
-            Saveve();
-            // vzriv makes the sound, the ad and the end menu happen once, even if more hazard
-            // triggers follow.
+            // vzriv makes the save, the sound, the ad and the end menu happen once, even if more
+            // hazard triggers follow.
             if (vzriv)
             {
+                Saveve();
                 audsourse.PlayOneShot(zvukvzriva);
                 vzriv = false;
 

@@ -137,11 +137,10 @@ public class polet : MonoBehaviour {
 			bobanim.SetTrigger("end");
 			text_score_end.text = scorint.ToString();
 
-			Saveve();
 
-
-			// Guards against sound and menu repeating when several "end" triggers are hit.
+			// Guards against save, sound and menu repeating when several "end" triggers are hit.
 			if(vzriv){
+				Saveve();
 				audsourse.PlayOneShot(zvukvzriva);
 				vzriv = false;
 
