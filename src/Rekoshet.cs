@@ -176,8 +176,7 @@ public class Rekoshet : MonoBehaviour
                 // Range(0, 3) returns 0 to 2 for ints, so the ad roll succeeds about one time in
                 // three. When it does, the menu is delayed 0.7 s and the ad is scheduled 0.65 s
                 // out.
-                int reuhehe = Random.Range(0, 3);
-                if (reuhehe == 1)
+                if (Random.Range(0, 3) == 1)
                 {
                     Invoke("VklMenuKonca", 0.7f);
                     Reclama();

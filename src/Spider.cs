@@ -285,8 +285,7 @@ public class Spider : MonoBehaviour
         {
             scorint += 1;
             audsourse.PlayOneShot(zvukmonetki);
-            int randomCvet;
-            randomCvet = Random.Range(0, 3);
+            int randomCvet = Random.Range(0, 3);
             if (randomCvet == 0)
             {
                 // Recolours the number on the block just passed, using red, green or blue at

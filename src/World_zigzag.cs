@@ -14,7 +14,7 @@ public class World_zigzag : MonoBehaviour
             // The cast floors the value to a whole number from 0 to 7, one per case below. The
             // cubes array needs at least 8 entries.
             rando = (int)Random.Range(0, 7.99f);
-            Transform pregr = Instantiate(cubes[rando], new Vector3(iks, 0, zed), Quaternion.identity);
+            Instantiate(cubes[rando], new Vector3(iks, 0, zed), Quaternion.identity);
 
             // Each tile shifts the next placement by its own footprint. For example, tile 4 moves
             // x by -3 and z by +7.

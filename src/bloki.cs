@@ -23,35 +23,35 @@ public class bloki : MonoBehaviour {
 				// roughly twice the share.
 				a = (int)Random.Range(0f,2.8f);
 				if(a == 0){
-					pregr = (Transform)Instantiate(blok4, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+					pregr = Instantiate(blok4, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 				}
 				else if(a == 1){
-					pregr = (Transform)Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+					pregr = Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 				}
 				else if(a == 2){
-					pregr = (Transform)Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+					pregr = Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 				}
 			}
 			else{
 			// Likewise 0 to 5, with block 5 weighted double.
 			a = (int)Random.Range(0f,5.8f);
 			if(a == 0){
-				pregr = (Transform)Instantiate(blok1, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok1, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			else if(a == 1){
-				pregr = (Transform)Instantiate(blok2, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok2, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			else if(a == 2){
-				pregr = (Transform)Instantiate(blok3, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok3, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			else if(a == 3){
-				pregr = (Transform)Instantiate(blok4, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok4, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			else if(a == 4){
-				pregr = (Transform)Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			else if(a == 5){
-				pregr = (Transform)Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
+				pregr = Instantiate(blok5, new Vector3(2.5f, ygrik, 0), Quaternion.identity);
 			}
 			}
 			// The index names make it possible to find the blocks by name when leaving for the

@@ -92,16 +92,16 @@ public class perenos_cameri : MonoBehaviour
 			// This is width over height. For example, 1024x768 gives 1.33 and a field of view of
 			// 71, and 1600x1000 gives 1.6 and 65. At 1920x1080 (1.78) the camera keeps its own
 			// field of view.
-			coeficientDiagonali = (float)Screen.width / (float)Screen.height;
+			coeficientDiagonali = (float)Screen.width / Screen.height;
 		}
-		Camera component = GetComponent<Camera>();
+		Camera camera = GetComponent<Camera>();
 		if (coeficientDiagonali < 1.4f)
 		{
-			component.GetComponent<Camera>().fieldOfView = 71f;
+			camera.fieldOfView = 71f;
 		}
 		else if (coeficientDiagonali < 1.65f)
 		{
-			component.GetComponent<Camera>().fieldOfView = 65f;
+			camera.fieldOfView = 65f;
 		}
 		// PlayerPrefs.GetInt returns 0 for a missing key, so an unplayed mode shows 0 and gets no
 		// star offset.

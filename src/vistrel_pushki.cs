@@ -20,7 +20,7 @@ public class vistrel_pushki : MonoBehaviour
             // no shot is fired.
             if (tim > 1)
             {
-               Transform vistr= Instantiate(blust, otkuda_strelyat.position, Quaternion.identity);
+               Instantiate(blust, otkuda_strelyat.position, Quaternion.identity);
             }
             tim = 0;
         }

@@ -56,7 +56,7 @@ public class world : MonoBehaviour {
 					pos.y=Random.Range(-0.5f,-4.5f);
 				}
 				oldd = pos.y;
-				Transform innnn = (Transform)Instantiate(pregrada_easy, pos, Quaternion.identity);
+				Instantiate(pregrada_easy, pos, Quaternion.identity);
 				
 			}else{
 				spawnPregrad20m();
@@ -80,12 +80,12 @@ public class world : MonoBehaviour {
 	void spawnPregrad20m(){
 		pos.z = pos.z+20;
 		// The integer overload with these arguments always returns -2.
-		pos.y=Random.Range(-2,-3);;
+		pos.y=Random.Range(-2,-3);
 		// Until the tenth spawn only the first two long variants can be used.
 		if(cube_col < 10){
-			Transform innn = (Transform)Instantiate(pregradi_20m[Random.Range(0, 2)], pos, Quaternion.identity);
+			Instantiate(pregradi_20m[Random.Range(0, 2)], pos, Quaternion.identity);
 		}else{
-			Transform innn = (Transform)Instantiate(pregradi_20m[Random.Range(0, pregradi_20m.Length)], pos, Quaternion.identity);
+			Instantiate(pregradi_20m[Random.Range(0, pregradi_20m.Length)], pos, Quaternion.identity);
 			
 		}
 
