@@ -277,60 +277,60 @@ public class perenos_cameri : MonoBehaviour
 			// At 25 units/s the camera covers at most 37.5 units in the 1.5 s before loading. It
 			// turns at most 195° at 130°/s, or 60° at 40°/s, so targets beyond that are not
 			// reached before the scene changes.
-			base.transform.position = Vector3.MoveTowards(base.transform.position, jump_cam, 25f * Time.deltaTime);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(0f, 300f, 270f), 130f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, jump_cam, 25f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0f, 300f, 270f), 130f * Time.deltaTime);
 			timego -= Time.deltaTime;
 			// The side buttons are hidden again on every frame of the transition, so they stay off
 			// even if something turns them back on.
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 		}
 		else if (fli)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, fly_cam, 25f * Time.deltaTime);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(6f, 265f, 0f), 40f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, fly_cam, 25f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(6f, 265f, 0f), 40f * Time.deltaTime);
 			timego -= Time.deltaTime;
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 		}
 		else if (ryn)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, run_cam, 25f * Time.deltaTime);
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			transform.position = Vector3.MoveTowards(transform.position, run_cam, 25f * Time.deltaTime);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 			timego -= Time.deltaTime;
 		}
 		else if (spy)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, spy_cam, 25f * Time.deltaTime);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(6f, 305f, 0f), 40f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, spy_cam, 25f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(6f, 305f, 0f), 40f * Time.deltaTime);
 			timego -= Time.deltaTime;
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 		}
 		else if (zig)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, zig_cam, 25f * Time.deltaTime);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(4.526f, -131.14f, -93.943f), 130f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, zig_cam, 25f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(4.526f, -131.14f, -93.943f), 130f * Time.deltaTime);
 			timego -= Time.deltaTime;
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 		}
 		else if (rek)
 		{
-			base.transform.position = Vector3.MoveTowards(base.transform.position, rek_cam, 25f * Time.deltaTime);
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(0f, -142.075f, -90f), 130f * Time.deltaTime);
+			transform.position = Vector3.MoveTowards(transform.position, rek_cam, 25f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0f, -142.075f, -90f), 130f * Time.deltaTime);
 			timego -= Time.deltaTime;
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(false);
 		}
 		else if (cam_sprava)
 		{
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(6f, -70f, 0f), 130f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(6f, -70f, 0f), 130f * Time.deltaTime);
 		}
 		else
 		{
-			base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, Quaternion.Euler(6f, -111f, 0f), 130f * Time.deltaTime);
+			transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(6f, -111f, 0f), 130f * Time.deltaTime);
 		}
 		// timego only counts down while a mode is chosen. Starting from 1.5, the loading overlay
 		// appears about 1.3 s after the choice, and the scene loads at 1.5 s.
@@ -350,7 +350,7 @@ public class perenos_cameri : MonoBehaviour
 			{
 				text1.localEulerAngles = new Vector3(0f, 0f, 90f);
 			}
-			Loads.SetActive(value: true);
+			Loads.SetActive(true);
 		}
 		if (timego < 0f)
 		{
@@ -380,7 +380,7 @@ public class perenos_cameri : MonoBehaviour
 			}
 			// Disabling the component stops Update from calling LoadLevel again on the following
 			// frames.
-			base.enabled = false;
+			enabled = false;
 		}
 	}
 
@@ -393,14 +393,14 @@ public class perenos_cameri : MonoBehaviour
 		if (vlevov)
 		{
 			cam_sprava = false;
-			levoBtn.SetActive(value: false);
-			pravoBtn.SetActive(value: true);
+			levoBtn.SetActive(false);
+			pravoBtn.SetActive(true);
 		}
 		else
 		{
 			cam_sprava = true;
-			levoBtn.SetActive(value: true);
-			pravoBtn.SetActive(value: false);
+			levoBtn.SetActive(true);
+			pravoBtn.SetActive(false);
 		}
 	}
 
@@ -410,67 +410,67 @@ public class perenos_cameri : MonoBehaviour
 	public void GoJump()
 	{
 		jmp = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	public void GoFly()
 	{
 		fli = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	public void GoRun()
 	{
 		ryn = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	public void GoSpy()
 	{
 		spy = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	public void GoZig()
 	{
 		zig = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	public void GoRek()
 	{
 		rek = true;
-		jump_btn.SetActive(value: false);
-		fly_btn.SetActive(value: false);
-		run_btn.SetActive(value: false);
-		spy_btn.SetActive(value: false);
-		zig_btn.SetActive(value: false);
-		zrek_btn.SetActive(value: false);
+		jump_btn.SetActive(false);
+		fly_btn.SetActive(false);
+		run_btn.SetActive(false);
+		spy_btn.SetActive(false);
+		zig_btn.SetActive(false);
+		zrek_btn.SetActive(false);
 	}
 
 	/// <summary>
@@ -479,6 +479,6 @@ public class perenos_cameri : MonoBehaviour
 	public void GoGS()
 	{
 		Application.LoadLevel(5);
-		Loads.SetActive(value: true);
+		Loads.SetActive(true);
 	}
 }
