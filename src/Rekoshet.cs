@@ -112,7 +112,7 @@ public class Rekoshet : MonoBehaviour
                 // speed is kept and the jumps add up.
                 if (goose.velocity.y < 0)
                 {
-                    goose.velocity = new Vector3(0f, 0f, 0f);
+                    goose.velocity = Vector3.zero;
                 }
             
 

@@ -23,7 +23,7 @@ public class dicoracii : MonoBehaviour {
 		pos.x=Random.Range(-50,-70);
 		dicaracion = kamni[Random.Range(0,kamni.Length)];
 		
-		Instantiate(dicaracion,pos,Quaternion.Euler(0, 0, 0));
+		Instantiate(dicaracion,pos,Quaternion.identity);
 		
 	}
 	}

@@ -19,17 +19,17 @@ public class perenos_cameri : MonoBehaviour
 
 	public Transform text1;
 
-	public Vector3 jump_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 jump_cam = Vector3.zero;
 
-	public Vector3 fly_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 fly_cam = Vector3.zero;
 
-	public Vector3 run_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 run_cam = Vector3.zero;
 
-	public Vector3 spy_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 spy_cam = Vector3.zero;
 
-	public Vector3 zig_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 zig_cam = Vector3.zero;
 
-	public Vector3 rek_cam = new Vector3(0f, 0f, 0f);
+	public Vector3 rek_cam = Vector3.zero;
 
 	public Text fl_best;
 
