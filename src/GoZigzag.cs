@@ -37,14 +37,14 @@ public class GoZigzag : MonoBehaviour
 
     void Update()
     {
-        Zanovo();
+        Pauza();
         // Falling below 0.3 ends the run once. raz guards it, and the script then disables itself.
         if (transform.position.y<0.3f && raz)
         {
             raz = false;
             audsourse.PlayOneShot(zvukmopadenia);
             text_score_end.text = scorint.ToString();
-            Saveve();
+            SaveBest();
             anim.SetBool("stoit", true);
             // There is a one-in-three chance of an ad, in which case the end menu waits 0.7
             // seconds.
@@ -97,7 +97,7 @@ public class GoZigzag : MonoBehaviour
             audsourse.PlayOneShot(zvukmonetki);
         }
     }
-    void Zanovo()
+    void Pauza()
     {
         //пауза
         if (Input.GetKeyDown(KeyCode.Escape) && endmenu.activeSelf==false && Time.timeScale!=0)
@@ -108,7 +108,7 @@ public class GoZigzag : MonoBehaviour
             text_score_pause_best.text = PlayerPrefs.GetInt("bestz").ToString();
         }
     }
-    void Saveve()//сохранение наибольшего счета
+    void SaveBest()//сохранение наибольшего счета
     {
         // The best score is read before saving, so the end screen shows the previous best.
         text_score_end_best.text = PlayerPrefs.GetInt("bestz").ToString();

@@ -136,7 +136,7 @@ public class Rekoshet : MonoBehaviour
                 poscam.transform.position = Vector3.Lerp(poscam.transform.position, new Vector3(poscam.transform.position.x, transform.position.y + 2.47f, poscam.transform.position.z), 2f * Time.deltaTime);
             }
 
-        Zanovo();
+        Pauza();
         otschet -= Time.deltaTime;
 	}
 
@@ -170,7 +170,7 @@ public class Rekoshet : MonoBehaviour
 
             if (vzriv == true)   ///Конец игры
             {
-                Saveve();
+                SaveBest();
                 audsourse.PlayOneShot(zvukvzriva);
                 vzriv = false;
                 // Range(0, 3) returns 0 to 2 for ints, so the ad roll succeeds about one time in
@@ -293,7 +293,7 @@ public class Rekoshet : MonoBehaviour
         }
     }
 
-    void Zanovo()
+    void Pauza()
     {
         // Escape is ignored before the start, while already paused, and once the end menu is up.
         if(Input.GetKeyDown(KeyCode.Escape) && endmenu.activeSelf == false && Time.timeScale != 0)
@@ -304,7 +304,7 @@ public class Rekoshet : MonoBehaviour
             text_score_pause_best.text = PlayerPrefs.GetInt("bestrek").ToString();
         }
     }
-    void Saveve()
+    void SaveBest()
     {
         // The best score is shown before it is updated, so the end screen gives the previous
         // record. A missing key shows 0.

@@ -106,7 +106,7 @@ public class Spider : MonoBehaviour
         {
             transform.eulerAngles = new Vector3(0, 90, 0);//чтобы голова паука была всегда в одном и том же положении
 
-            Zanovo();//вызов метода для паузы
+            Pauza();//вызов метода для паузы
 
             // Forward speed decays by 0.8 per second all the time, and is clamped at 0 when the
             // button is not held.
@@ -258,7 +258,7 @@ public class Spider : MonoBehaviour
             // hazard triggers follow.
             if (vzriv)
             {
-                Saveve();
+                SaveBest();
                 audsourse.PlayOneShot(zvukvzriva);
                 vzriv = false;
 
@@ -306,7 +306,7 @@ public class Spider : MonoBehaviour
     {
     }
 
-    void Zanovo()
+    void Pauza()
     {
         //пауза
         if (Input.GetKeyDown(KeyCode.Escape) && endmenu.activeSelf==false && Time.timeScale!=0)
@@ -317,7 +317,7 @@ public class Spider : MonoBehaviour
             text_score_pause_best.text = PlayerPrefs.GetInt("bests").ToString();
         }
     }
-    void Saveve()//сохранение наибольшего счета
+    void SaveBest()//сохранение наибольшего счета
     {
         // The best score is read before saving, so the end screen shows the previous best rather
         // than this run's.

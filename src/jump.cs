@@ -81,7 +81,7 @@ public class jump : MonoBehaviour {
 		}
 		}
 
-		Zanovo();
+		Pauza();
 		if(!transf){
 			
 			// Two forward rays at 0.25 and 0.75 height stop sideways movement into a wall; the
@@ -152,7 +152,7 @@ public class jump : MonoBehaviour {
 		if(other.tag == "end"){
 			
 			
-			Saveve();
+			SaveBest();
 			
 			text_score_end.text = scorintjump.ToString();
 			if(vzriv){
@@ -208,7 +208,7 @@ public class jump : MonoBehaviour {
 		}
 	}
 	
-	void Zanovo ()
+	void Pauza ()
 	{
 		
 		if(Input.GetKeyDown(KeyCode.Escape) && !endmenu.activeSelf && Time.timeScale != 0){
@@ -230,7 +230,7 @@ public class jump : MonoBehaviour {
 	/// <summary>
 	/// As in the other mode, the best shown is the one read before this save.
 	/// </summary>
-	void Saveve()
+	void SaveBest()
 	{
 		
 		text_score_end_best.text = PlayerPrefs.GetInt("bestj").ToString();

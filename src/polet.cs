@@ -96,7 +96,7 @@ public class polet : MonoBehaviour {
 	void Update () {
 		
 		
-		Zanovo();
+		Pauza();
 		// A tap on the pause menu's buttons is no lift.
 		if(Input.GetMouseButtonDown(0) && !menu.activeSelf){
 			if(startt){
@@ -140,7 +140,7 @@ public class polet : MonoBehaviour {
 
 			// Guards against save, sound and menu repeating when several "end" triggers are hit.
 			if(vzriv){
-				Saveve();
+				SaveBest();
 				audsourse.PlayOneShot(zvukvzriva);
 				vzriv = false;
 
@@ -168,7 +168,7 @@ public class polet : MonoBehaviour {
 	/// <summary>
 	/// Escape pauses only when not already paused and the end menu is hidden.
 	/// </summary>
-	void Zanovo ()
+	void Pauza ()
 	{
 		
 		if(Input.GetKeyDown(KeyCode.Escape) && !endmenu.activeSelf && Time.timeScale != 0){
@@ -191,7 +191,7 @@ public class polet : MonoBehaviour {
 	/// <summary>
 	/// Shows the best before this run is saved, so a new record appears only next time.
 	/// </summary>
-	void Saveve()
+	void SaveBest()
 	{
 		
 		text_score_end_best.text = PlayerPrefs.GetInt("best").ToString();
