@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class GoZigzag : MonoBehaviour
 {
     public Animator anim;
-    bool startt = true;
+    bool beforeStart = true;
     float speed = 5.5f;
     float razvorot;
     bool pravo;
@@ -25,12 +25,12 @@ public class GoZigzag : MonoBehaviour
     public AudioClip zvukklika;
     public AudioSource audsourse;
 
-    Transform came;
+    Transform mainCamera;
     bool raz= true;
 
     void Start()
     {
-        came = GameObject.Find("Main Camera").transform;
+        mainCamera = GameObject.Find("Main Camera").transform;
         // The game stays frozen until the first tap.
         Time.timeScale = 0;
     }
@@ -68,9 +68,9 @@ public class GoZigzag : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && !menu.activeSelf)
         {
             audsourse.PlayOneShot(zvukklika);
-            if (startt)
+            if (beforeStart)
             {
-                startt = false;
+                beforeStart = false;
                 Time.timeScale = 1;
                 startmenu.SetActive(false);
             }
@@ -131,6 +131,6 @@ public class GoZigzag : MonoBehaviour
     }
     void Reclama()
     {
-        came.GetComponent<Reclamiruyu>().Reklamiruiu();
+        mainCamera.GetComponent<Reclamiruyu>().Reklamiruiu();
     }
 }

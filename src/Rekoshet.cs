@@ -27,7 +27,7 @@ public class Rekoshet : MonoBehaviour
     bool vzriv = true;  ///ID вызова взрыва
     private int scorint;    ///Счётчик очков
     private Transform obj;
-    bool startt = true;
+    bool beforeStart = true;
     bool vpered = true; ///Движение вперёд
     private float povorotPersa = 90f;
     private float otschet;  ///Времменная отсечка
@@ -44,7 +44,7 @@ public class Rekoshet : MonoBehaviour
 
 
     ///Камера
-    private Transform came;
+    private Transform mainCamera;
 
     public ParticleSystem ogon1;
     public ParticleSystem ogon2;
@@ -55,7 +55,7 @@ public class Rekoshet : MonoBehaviour
 
 	void Start ()   ///Запуск игры
     {
-        came = GameObject.Find("Main Camera").transform;
+        mainCamera = GameObject.Find("Main Camera").transform;
         // The game stays frozen until the first tap restores timeScale in Update.
         Time.timeScale = 0;
         SpavnStolbov();
@@ -96,9 +96,9 @@ public class Rekoshet : MonoBehaviour
         // A tap on the pause menu's buttons is no jump.
         if (Input.GetMouseButtonDown(0) && !menu.activeSelf)   ///Прыжок
         {
-            if (startt)
+            if (beforeStart)
             {
-                startt = false;
+                beforeStart = false;
                 Time.timeScale = 1;
                 startmenu.SetActive(false);
             }
@@ -328,6 +328,6 @@ public class Rekoshet : MonoBehaviour
     }
     void Reclama()
     {
-        came.GetComponent<Reclamiruyu>().Reklamiruiu();
+        mainCamera.GetComponent<Reclamiruyu>().Reklamiruiu();
     }
 }

@@ -25,7 +25,7 @@ public class Spider : MonoBehaviour
     Vector3 oldobj;
     Transform obj;
 
-    bool startt = true;
+    bool beforeStart = true;
     bool konece = false;
     bool vzriv = true;
     Vector3 ceplalka;
@@ -45,7 +45,7 @@ public class Spider : MonoBehaviour
     float timeee;
     bool prav;
 
-    Transform came;
+    Transform mainCamera;
     public ParticleSystem ogon1;
     public ParticleSystem ogon2;
     int vipusk_ognya;
@@ -53,7 +53,7 @@ public class Spider : MonoBehaviour
 
     void Start()
     {
-        came = GameObject.Find("Main Camera").transform;
+        mainCamera = GameObject.Find("Main Camera").transform;
         // The game stays frozen until the first click sets timeScale to 1.
         Time.timeScale = 0;
 
@@ -116,9 +116,9 @@ public class Spider : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 // The first click also unpauses the game and hides the start menu.
-                if (startt)
+                if (beforeStart)
                 {
-                    startt=false;
+                    beforeStart=false;
                     Time.timeScale = 1;
                     startmenu.SetActive(false);
                     
@@ -164,7 +164,7 @@ public class Spider : MonoBehaviour
             //тянет в полет и в высоту пока зажата кнопка мыши
             if (Input.GetMouseButton(0))
             {
-                if (!startt)
+                if (!beforeStart)
                 {
                     dist = Vector3.Distance(ceplalka, transform.position);//расстояние от паука до центра куда прицепилась паутина
                                                                           //сила взлета   
@@ -340,6 +340,6 @@ public class Spider : MonoBehaviour
     }
     void Reclama()
     {
-        came.GetComponent<Reclamiruyu>().Reklamiruiu();
+        mainCamera.GetComponent<Reclamiruyu>().Reklamiruiu();
     }
 }

@@ -30,7 +30,7 @@ public class jump : MonoBehaviour {
 	public Text text_score_pause;
 	public Text text_score_pause_best;
 
-	Transform came;
+	Transform mainCamera;
 	public GameObject boom;
 	public AudioClip zvukvzriva;
 	public AudioClip zvukmonetki;
@@ -47,7 +47,7 @@ public class jump : MonoBehaviour {
 	bool metalYes;
 	// Use this for initialization
 	void Start () {
-		came = GameObject.Find("Main Camera").transform;
+		mainCamera = GameObject.Find("Main Camera").transform;
 		Time.timeScale = 1;
 		if(PlayerPrefs.GetInt ("podiumpos") == 4){
 			if(PlayerPrefs.GetInt("bests") > 14){
@@ -265,7 +265,7 @@ public class jump : MonoBehaviour {
 
 	void Reclama()
 	{
-		came.GetComponent<Reclamiruyu>().Reklamiruiu();
+		mainCamera.GetComponent<Reclamiruyu>().Reklamiruiu();
 		
 	}
 }

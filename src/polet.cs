@@ -24,9 +24,9 @@ public class polet : MonoBehaviour {
 	int scorint;
 	Vector3 oldobj;
 	Transform obj;
-	bool startt = true;
+	bool beforeStart = true;
 
-	Transform came;
+	Transform mainCamera;
 	public GameObject boom;
 	public AudioClip zvukpoleta;
 	public AudioClip zvukvzriva;
@@ -44,7 +44,7 @@ public class polet : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		came = GameObject.Find("Main Camera").transform;
+		mainCamera = GameObject.Find("Main Camera").transform;
 		
 		// Gravity is global and stays changed after this scene ends.
 		Physics.gravity = new Vector3(0, -12.81f, 0);
@@ -99,8 +99,8 @@ public class polet : MonoBehaviour {
 		Pauza();
 		// A tap on the pause menu's buttons is no lift.
 		if(Input.GetMouseButtonDown(0) && !menu.activeSelf){
-			if(startt){
-				startt = false;
+			if(beforeStart){
+				beforeStart = false;
 				Time.timeScale = 1;
 				startmenu.SetActive(false);
 			}
@@ -215,7 +215,7 @@ public class polet : MonoBehaviour {
 
 	void Reclama()
 	{
-		came.GetComponent<Reclamiruyu>().Reklamiruiu();
+		mainCamera.GetComponent<Reclamiruyu>().Reklamiruiu();
 		
 	}
 }
