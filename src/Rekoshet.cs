@@ -39,7 +39,7 @@ public class Rekoshet : MonoBehaviour
     public Transform[] stolbs2;
     public Transform[] stolbs3;
     public Transform[] stolbs4;
-    private Transform qub;
+    private Transform stolb;
     private float ojid;
 
 
@@ -200,14 +200,14 @@ public class Rekoshet : MonoBehaviour
             other.GetComponent<BoxCollider>().enabled = false;
             scorint++;
             audsourse.PlayOneShot(zvukmonetki);
-            int temperat = Random.Range(0, 3);
-            if(temperat == 0)
+            int randomCvet = Random.Range(0, 3);
+            if(randomCvet == 0)
             {
                 other.transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color(0.9f, 0.3f, 0.3f);
             }
             else
             {
-                if (temperat == 1)
+                if (randomCvet == 1)
                 {
                     other.transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color(0.3f, 0.9f, 0.3f);
                 }
@@ -233,30 +233,30 @@ public class Rekoshet : MonoBehaviour
 
             if (a < 5)
             {
-                qub = Instantiate(stolbs1[Random.Range(0, stolbs1.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
+                stolb = Instantiate(stolbs1[Random.Range(0, stolbs1.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
             }
             else
             {
                 if(a < 10)
                 {
-                    qub = Instantiate(stolbs2[Random.Range(0, stolbs2.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
+                    stolb = Instantiate(stolbs2[Random.Range(0, stolbs2.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
                 }
                 else
                 {
                     if(a<15)
                     {
-                        qub = Instantiate(stolbs3[Random.Range(0, stolbs3.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
+                        stolb = Instantiate(stolbs3[Random.Range(0, stolbs3.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
                     }
                     else
                     {
-                        qub = Instantiate(stolbs4[Random.Range(0, stolbs4.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
+                        stolb = Instantiate(stolbs4[Random.Range(0, stolbs4.Length)], new Vector3(-1.5f, stolbYpos, 0), Quaternion.identity);
                     }
                 }
             }
             stolbYpos += 12f;
             // Each column prefab must have a Text three children deep. It shows the 1-based column
             // number.
-            qub.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = (a+1).ToString();
+            stolb.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = (a+1).ToString();
         }
     }
 

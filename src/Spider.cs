@@ -40,9 +40,9 @@ public class Spider : MonoBehaviour
     Transform dhdh2;
     float sped;
     float oldpos;
-    float forcee;
-    float speeedl = 10;
-    float timeee;
+    float liftForce;
+    float forwardSpeed = 10;
+    float ropeTime;
     bool prav;
 
     Transform mainCamera;
@@ -77,7 +77,7 @@ public class Spider : MonoBehaviour
         sped = oldpos- transform.position.z;
         oldpos = transform.position.z;
 
-        timeee += Time.deltaTime;
+        ropeTime += Time.deltaTime;
     }
     
 
@@ -110,7 +110,7 @@ public class Spider : MonoBehaviour
 
             // Forward speed decays by 0.8 per second all the time, and is clamped at 0 when the
             // button is not held.
-            speeedl -= 0.8f * Time.deltaTime;//постоянное замедление
+            forwardSpeed -= 0.8f * Time.deltaTime;//постоянное замедление
 
             //начинаем двигать если кликнули, начинаем бежать из стоячего положения если игра только запустилась
             if (Input.GetMouseButtonDown(0))
@@ -149,7 +149,7 @@ public class Spider : MonoBehaviour
                             prav = true;
                         }
                         
-                        timeee = 0;
+                        ropeTime = 0;
                     }                    
                 }
             }
@@ -170,41 +170,41 @@ public class Spider : MonoBehaviour
                                                                           //сила взлета   
                     if (dist < 3)
                     {
-                        forcee = 15;
+                        liftForce = 15;
                     }
                     else if (dist < 4)
                     {
-                        forcee = 14;
+                        liftForce = 14;
                     }
                     else if (dist < 5)
                     {
-                        forcee = 13;
+                        liftForce = 13;
                     }
                     else if (dist < 6)
                     {
-                        forcee = 12;
+                        liftForce = 12;
                     }
                     else if (dist < 7)
                     {
-                        forcee = 11;
+                        liftForce = 11;
                     }
                     else if (dist < 8)
                     {
-                        forcee = 10;
+                        liftForce = 10;
                     }
 
                     //если паук ниже точки куда прицепился то ускоряется еще больше, чтобы дополнительно преодолеть силу тяжести
                     if (transform.position.z < ceplalka.z)
                     {
-                        speeedl += 10 * Time.deltaTime;
+                        forwardSpeed += 10 * Time.deltaTime;
                     }
                     else
                     {
-                        speeedl -= 20 * Time.deltaTime;
+                        forwardSpeed -= 20 * Time.deltaTime;
                     }
                     // Both values are scaled down by 2.5. For example, a force of 15 gives 6 units
                     // per second upward.
-                    bob.velocity = new Vector3(0, forcee / 2.5f, speeedl / 2.5f);
+                    bob.velocity = new Vector3(0, liftForce / 2.5f, forwardSpeed / 2.5f);
 
                     //рисует веревку при натяжке на паука
                     if (!prav)
@@ -220,9 +220,9 @@ public class Spider : MonoBehaviour
 
                 }
             }
-            else if (speeedl < 0)
+            else if (forwardSpeed < 0)
             {
-                speeedl = 0;
+                forwardSpeed = 0;
             }
 
             //как только отпускаем кнопку мыши меняется на позицию за кадром запуск анимации стоя и удаление веревки

@@ -37,7 +37,7 @@ public class jump : MonoBehaviour {
 	public AudioClip zvukprijka;
 	public AudioSource audsourse;
 	bool vzriv = true;
-	float zeddd;
+	float targetZ;
 
 	public ParticleSystem ogon1;
 	public ParticleSystem ogon2;
@@ -91,18 +91,18 @@ public class jump : MonoBehaviour {
 						if(Input.GetAxis("Horizontal") > 0 || Input.acceleration.x > 0){
 							// Tilt is weighted five times more than the keys, and z stays within
 							// the range -2.9 to 2.9.
-							zeddd = Mathf.Clamp(bob.position.z+Input.GetAxis("Horizontal")/20f+Input.acceleration.x/4, -2.9f, 2.9f);
+							targetZ = Mathf.Clamp(bob.position.z+Input.GetAxis("Horizontal")/20f+Input.acceleration.x/4, -2.9f, 2.9f);
 						}
 					}
 				}
 			if (!Physics.Raycast(new Vector3(transform.position.x, transform.position.y+0.25f, transform.position.z), -Vector3.forward, 0.4f))
 				if (!Physics.Raycast(new Vector3(transform.position.x, transform.position.y+0.75f, transform.position.z), -Vector3.forward, 0.4f))
 				if(Input.GetAxis("Horizontal") < 0 || Input.acceleration.x < 0)
-					zeddd = Mathf.Clamp(bob.position.z+Input.GetAxis("Horizontal")/20f+Input.acceleration.x/4, -2.9f, 2.9f);
+					targetZ = Mathf.Clamp(bob.position.z+Input.GetAxis("Horizontal")/20f+Input.acceleration.x/4, -2.9f, 2.9f);
 
-					// zeddd holds its last value when movement is blocked, so the position is
+					// targetZ holds its last value when movement is blocked, so the position is
 					// still set every frame.
-					bob.position = new Vector3(bob.position.x, bob.position.y, zeddd);
+					bob.position = new Vector3(bob.position.x, bob.position.y, targetZ);
 		}
 
 		Bob_povorot.rotation = Quaternion.RotateTowards(Bob_povorot.rotation, Quaternion.Euler(Bob_povorot.eulerAngles.x, 180-Input.GetAxis("Horizontal")*90-Input.acceleration.x*130, Bob_povorot.eulerAngles.z), 1000*Time.deltaTime);
@@ -183,15 +183,15 @@ public class jump : MonoBehaviour {
 		if(other.name == "zahvat")
 		{
 			transform.parent = other.transform;
-			float ddr = transform.position.z+Input.GetAxis("Horizontal")/10f+Input.acceleration.x/4;
-			if(ddr > 2.9f){
-				ddr = 2.9f;
+			float newZ = transform.position.z+Input.GetAxis("Horizontal")/10f+Input.acceleration.x/4;
+			if(newZ > 2.9f){
+				newZ = 2.9f;
 			}
-			else if(ddr < -2.9f){
-				ddr = -2.9f;
+			else if(newZ < -2.9f){
+				newZ = -2.9f;
 			}
 			
-			transform.position = new Vector3(transform.position.x, transform.position.y, ddr);
+			transform.position = new Vector3(transform.position.x, transform.position.y, newZ);
 			transf = true;
 		}
 	}
@@ -204,7 +204,7 @@ public class jump : MonoBehaviour {
 			transform.parent = null;
 			transf = false;
 			// Steering goes on from where the platform left the hero.
-			zeddd = transform.position.z;
+			targetZ = transform.position.z;
 		}
 	}
 	

@@ -8,7 +8,7 @@ public class world : MonoBehaviour {
 	public Transform[] pregradi_20m;
 	Vector3 pos = new Vector3(0,-3f,15f);
 
-	float oldd = 0;
+	float oldY = 0;
 
 	int rand_vibora;
 	int rand_vibora_old;
@@ -47,15 +47,15 @@ public class world : MonoBehaviour {
 				pos.y=Random.Range(-0.5f,-4.5f);
 				// Rerolls a height within 1 of the previous one, then again if within 0.5, which
 				// makes repeated heights less likely but doesn't stop them.
-				if((pos.y < oldd + 1 && pos.y > oldd - 1))
+				if((pos.y < oldY + 1 && pos.y > oldY - 1))
 				{
 					pos.y=Random.Range(-0.5f,-4.5f);
 				}
-				if((pos.y < oldd + 0.5f && pos.y > oldd - 0.5f))
+				if((pos.y < oldY + 0.5f && pos.y > oldY - 0.5f))
 				{
 					pos.y=Random.Range(-0.5f,-4.5f);
 				}
-				oldd = pos.y;
+				oldY = pos.y;
 				Instantiate(pregrada_easy, pos, Quaternion.identity);
 				
 			}else{
